@@ -1,0 +1,65 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+[ExecuteInEditMode]
+public class NoJumpZone : MonoBehaviour {
+  
+	public float Radius=1;
+
+	GameObject m_CachedGameObject;
+	Transform m_CachedTransform;
+
+	#region Static Methods
+	static List<NoJumpZone> _JumpZones = new List<NoJumpZone>();
+	static int _zi;
+
+	/// <summary>
+	/// Returns true if the position lies strictly inside any registered zone; inactive zones are
+	/// skipped.
+	/// </summary>
+	public static bool IsInNoJumpZone (Vector3 position)
+	{
+		_zi=0;
+		while(_zi<_JumpZones.Count)
+		{
+			if( _JumpZones[_zi].IsVectorInZone(position))
+			{
+				return true;
+			}
+			_zi++;
+		}
+		return false;
+	}
+	#endregion
+
+	public void Start()
+	{
+		m_CachedGameObject=gameObject;
+		m_CachedTransform=m_CachedGameObject.transform;
+
+		// Zones are only ever added to the shared list, never removed, so destroyed zones stay in
+		// it.
+		_JumpZones.Add(this);
+
+	}
+
+	bool IsVectorInZone(Vector3 position)
+	{
+		// Compares squared distances to avoid a square root; for Radius 2, points closer than 2
+		// units count.
+		if(m_CachedGameObject.activeInHierarchy && (Vector3.SqrMagnitude(position-m_CachedTransform.position)<Radius*Radius) )
+		{
+			return true;
+		}
+		
+		return false;
+
+	}
+
+	void OnDrawGizmos()
+	{
+		Gizmos.DrawWireSphere(m_CachedTransform.position,Radius);
+		Gizmos.DrawWireCube(m_CachedTransform.position,new Vector3(Radius*2,Radius*2,Radius*2));
+	}
+
+}

@@ -172,7 +172,7 @@ public class WWW
     }
 
     public bool isDone => m_Request.IsCompleted;
-    public string error => m_Request.IsFaulted ? m_Request.Exception.InnerException.Message : null;
+    public string error => m_Request.IsCanceled ? "The request timed out." : m_Request.Exception?.InnerException.Message;
     public string text => m_Request.IsCompletedSuccessfully ? m_Request.Result : null;
 }
 

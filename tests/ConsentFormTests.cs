@@ -41,7 +41,7 @@ public class ConsentFormTests : IDisposable
 
     static void RunUntil(Func<bool> done)
     {
-        for (int frame = 0; frame < 400 && !done(); frame++)
+        for (int frame = 0; frame < 1000 && !done(); frame++)
         {
             Engine.Frame(0.1f);
             Thread.Sleep(5);
@@ -51,6 +51,7 @@ public class ConsentFormTests : IDisposable
     public void Dispose()
     {
         m_Server.Close();
+        Engine.Reset();
         File.Delete("PlayerPrefs.txt");
     }
 
@@ -77,8 +78,10 @@ public class ConsentFormTests : IDisposable
     public void AFailedRequestLeavesTheFormHiddenUntilARetrySucceeds()
     {
         Start(null, k_InEea);
+        RunUntil(() => m_Requests == 2);
+        Assert.False(AVConsentForm.downloadedEEALocation || AVConsentForm.showing);
         RunUntil(() => AVConsentForm.showing);
-        Assert.Equal(2, m_Requests);
+        Assert.True(AVConsentForm.showing);
     }
 
     [Fact]

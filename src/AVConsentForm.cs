@@ -159,6 +159,7 @@ public class AVConsentForm : IMenu {
             AVConsentForm.isInEEAOrUnknown = isInEEAOrUnknown;
            
         }
+        www.Dispose();
         Debug.Log("Country Code = " + PluginInterface.HouseAdInstance.m_CountryCode);
         // The Germany flag is updated whether or not the request succeeded.
         if(PluginInterface.HouseAdInstance.m_CountryCode == "DE")

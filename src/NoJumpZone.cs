@@ -37,10 +37,14 @@ public class NoJumpZone : MonoBehaviour {
 		m_CachedGameObject=gameObject;
 		m_CachedTransform=m_CachedGameObject.transform;
 
-		// Zones are only ever added to the shared list, never removed, so destroyed zones stay in
-		// it.
+		// Zones are added to the shared list here and removed from it when destroyed.
 		_JumpZones.Add(this);
 
+	}
+
+	void OnDestroy()
+	{
+		_JumpZones.Remove(this);
 	}
 
 	bool IsVectorInZone(Vector3 position)

@@ -45,10 +45,15 @@ public static class Engine
     }
 
     /// <summary>
-    /// Unloads the scene: its components and coroutines stop.
+    /// Unloads the scene: its components get OnDestroy, their objects are destroyed and coroutines stop.
     /// </summary>
     public static void Reset()
     {
+        foreach (MonoBehaviour component in m_Components)
+        {
+            Call(component, "OnDestroy");
+            component.gameObject.m_Destroyed = true;
+        }
         m_Components.Clear();
         m_Routines.Clear();
     }
@@ -89,9 +94,11 @@ public class MonoBehaviour
 
 public class GameObject
 {
+    internal bool m_Destroyed;
+    bool m_Active = true;
     public Transform transform = new Transform();
-    public bool activeInHierarchy { get; private set; } = true;
-    public void SetActive(bool value) => activeInHierarchy = value;
+    public bool activeInHierarchy => m_Destroyed ? throw new MissingReferenceException() : m_Active;
+    public void SetActive(bool value) => m_Active = value;
 
     public T AddComponent<T>() where T : MonoBehaviour, new()
     {
@@ -116,6 +123,8 @@ public struct Vector3
     public static float SqrMagnitude(Vector3 v) => v.x * v.x + v.y * v.y + v.z * v.z;
     public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
 }
+
+public class MissingReferenceException : Exception { }
 
 public class WaitForSeconds
 {
@@ -174,6 +183,7 @@ public class WWW
     public bool isDone => m_Request.IsCompleted;
     public string error => m_Request.IsCanceled ? "The request timed out." : m_Request.Exception?.InnerException.Message;
     public string text => m_Request.IsCompletedSuccessfully ? m_Request.Result : null;
+    public void Dispose() => m_Request.Dispose();
 }
 
 public class HideInInspector : Attribute { }

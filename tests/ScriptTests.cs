@@ -31,6 +31,8 @@ public class ScriptTests
         Assert.False(NoJumpZone.IsInNoJumpZone(new Vector3(0, 2, 0)));
         zone.SetActive(false);
         Assert.False(NoJumpZone.IsInNoJumpZone(Vector3.zero));
+        Engine.Reset();
+        Assert.False(NoJumpZone.IsInNoJumpZone(Vector3.zero));
     }
 
     [Fact]

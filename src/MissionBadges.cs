@@ -19,7 +19,7 @@ public class MissionBadges : MonoBehaviour
         public GameObject BadgeIcon;      
     }
 
-    Dictionary<int, GameObject> BadgeToLevel;
+    Dictionary<int, GameObject> LevelToBadge;
 
     public static MissionBadges Instance { get { return _Instance; } }
 
@@ -30,7 +30,7 @@ public class MissionBadges : MonoBehaviour
 
     void Start()
     {
-        BadgeToLevel = new Dictionary<int, GameObject>();
+        LevelToBadge = new Dictionary<int, GameObject>();
 
         for (int i = 0; i < AllBadges.Length; i++) 
         {
@@ -38,7 +38,7 @@ public class MissionBadges : MonoBehaviour
             {
                 // Dictionary.Add throws on a duplicate key, so a level listed under two badges
                 // stops the map from building.
-                BadgeToLevel.Add(AllBadges[i].LevelsShownAt[j], AllBadges[i].BadgeIcon);
+                LevelToBadge.Add(AllBadges[i].LevelsShownAt[j], AllBadges[i].BadgeIcon);
             }
         }
     }
@@ -46,8 +46,8 @@ public class MissionBadges : MonoBehaviour
     public GameObject GetBadgeAtLevel(int level)
     {
         // Before Start runs the map is null, so every level returns the fallback.
-        if (BadgeToLevel != null && BadgeToLevel.ContainsKey(level))
-            return BadgeToLevel[level];
+        if (LevelToBadge != null && LevelToBadge.ContainsKey(level))
+            return LevelToBadge[level];
 
         return MoreComingSoon;
     }

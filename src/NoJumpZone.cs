@@ -10,8 +10,8 @@ public class NoJumpZone : MonoBehaviour {
 	Transform m_CachedTransform;
 
 	#region Static Methods
-	static List<NoJumpZone> _JumpZones = new List<NoJumpZone>();
-	static int _zi;
+	static List<NoJumpZone> _NoJumpZones = new List<NoJumpZone>();
+	static int _ZoneIndex;
 
 	/// <summary>
 	/// Returns true if the position lies strictly inside any registered zone; inactive zones are
@@ -19,14 +19,14 @@ public class NoJumpZone : MonoBehaviour {
 	/// </summary>
 	public static bool IsInNoJumpZone (Vector3 position)
 	{
-		_zi=0;
-		while(_zi<_JumpZones.Count)
+		_ZoneIndex=0;
+		while(_ZoneIndex<_NoJumpZones.Count)
 		{
-			if( _JumpZones[_zi].IsVectorInZone(position))
+			if( _NoJumpZones[_ZoneIndex].IsVectorInZone(position))
 			{
 				return true;
 			}
-			_zi++;
+			_ZoneIndex++;
 		}
 		return false;
 	}
@@ -38,13 +38,13 @@ public class NoJumpZone : MonoBehaviour {
 		m_CachedTransform=m_CachedGameObject.transform;
 
 		// Zones are added to the shared list here and removed from it when destroyed.
-		_JumpZones.Add(this);
+		_NoJumpZones.Add(this);
 
 	}
 
 	void OnDestroy()
 	{
-		_JumpZones.Remove(this);
+		_NoJumpZones.Remove(this);
 	}
 
 	bool IsVectorInZone(Vector3 position)

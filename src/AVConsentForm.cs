@@ -194,7 +194,7 @@ public class AVConsentForm : IMenu {
     IEnumerator AnimatedShow()
     {
         // Starts from zero scale so the panel grows into view.
-        mainPanel.transform.localScale = new Vector3(0, 0, 0);
+        mainPanel.transform.localScale = Vector3.zero;
         AVUtility.TweenScaleEaseInOut(mainPanel, TWEEN_SCALE_TIME, Vector3.one);
 
         yield break;

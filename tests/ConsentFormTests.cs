@@ -12,8 +12,10 @@ public class ConsentFormTests : IDisposable
     const string k_InEea = "{\"is_request_in_eea_or_unknown\": true}";
     HttpListener m_Server = new HttpListener();
     int m_Requests;
+    ManualResetEventSlim m_Answering = new ManualResetEventSlim(true);
 
-    // Serves the region answers in turn on this machine, a null one failing, then builds the scene.
+    // Serves the region answers in turn on this machine, a null one failing, and from the second on
+    // only while m_Answering is set; then builds the scene.
     AVConsentForm Start(params string[] answers)
     {
         string host = "http://127.0.0.1:" + Random.Shared.Next(20000, 60000);
@@ -26,6 +28,8 @@ public class ConsentFormTests : IDisposable
             {
                 HttpListenerContext context = m_Server.GetContext();
                 string answer = answers[Math.Min(m_Requests++, answers.Length - 1)];
+                if (m_Requests > 1)
+                    m_Answering.Wait();
                 if (answer == null || context.Request.Url.AbsolutePath != "/getconfig/pubvendors")
                     context.Response.StatusCode = 500;
                 else
@@ -77,9 +81,11 @@ public class ConsentFormTests : IDisposable
     [Fact]
     public void AFailedRequestLeavesTheFormHiddenUntilARetrySucceeds()
     {
+        m_Answering.Reset();
         Start(null, k_InEea);
         RunUntil(() => m_Requests == 2);
         Assert.False(AVConsentForm.downloadedEEALocation || AVConsentForm.showing);
+        m_Answering.Set();
         RunUntil(() => AVConsentForm.showing);
         Assert.True(AVConsentForm.showing);
     }
